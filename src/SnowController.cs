@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SnowController : MonoBehaviour
+{
+    public void HideAfterSeconds(float sn)
+    {
+        Invoke("Hide", sn);
+    }
+
+    void Hide()
+    {
+        // Hides only the first child; the SnowFlakeController turns it back on.
+        transform.GetChild(0).gameObject.SetActive(false);
+    }
+
+
+}
