@@ -34,8 +34,8 @@ public class TaskManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The task cycle starts 5 seconds after Start and then repeats through attack, meat, star,
-    /// snowflake and back to attack.
+    /// The task cycle starts 5 seconds after Start and then repeats through attack, letters, meat,
+    /// star, snowflake and back to attack.
     /// </summary>
     void CallTasks()
     {
@@ -46,8 +46,7 @@ public class TaskManager : MonoBehaviour
     {
         taskText1.text = "attack dinasours and spiders!";
         Invoke("ClearTaskText", 5f);
-        // CallLetterTask is never scheduled in this cycle.
-        Invoke("CallMeatTask", 7f);
+        Invoke("CallLetterTask", 7f);
     }
     void CallLetterTask()
     {
