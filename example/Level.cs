@@ -32,6 +32,16 @@ public static class Level
         collider.isTrigger = trigger;
     }
 
+    /// <summary>A prefab with a body, a bite range and an animator, as enemies and spiders have.</summary>
+    static GameObject Biter(string name)
+    {
+        GameObject biter = Prefab(name, name);
+        Sphere<CapsuleCollider>(biter, 1.5f, false);
+        Sphere<Collider>(biter, 4, true);
+        biter.AddComponent<Animator>();
+        return biter;
+    }
+
     static GameObject Rect(string name, GameObject parent = null)
     {
         GameObject gameObject = Make(name, parent);
@@ -108,10 +118,7 @@ public static class Level
 
         // Dinosaur waves come from a point ahead of the player.
         GameObject blood = Prefab("Blood");
-        GameObject enemy = Prefab("Enemy", "Enemy");
-        Sphere<CapsuleCollider>(enemy, 1.5f, false);
-        Sphere<Collider>(enemy, 4, true);
-        enemy.AddComponent<Animator>();
+        GameObject enemy = Biter("Enemy");
         enemy.AddComponent<EnemyHealth>();
         enemy.AddComponent<EnemyMovement>();
         EnemyAttack bite = enemy.AddComponent<EnemyAttack>();
@@ -127,11 +134,9 @@ public static class Level
         autoLevel.dinasourHealth = health;
         autoLevel.levelDifficulty = levelTwo ? 2 : 1;
 
-        // Helicopters hover over each terrain and drop spiders; a blocker catches one that leaves.
-        GameObject spider = Prefab("Spider", "Spider");
-        Sphere<CapsuleCollider>(spider, 1.5f, false);
-        Sphere<Collider>(spider, 4, true);
-        spider.AddComponent<Animator>();
+        // Helicopters hover over each terrain and drop spiders; a blocker catches terrain one's as it
+        // leaves, terrain two's is removed after its minute.
+        GameObject spider = Biter("Spider");
         spider.AddComponent<SpiderHealth>();
         spider.AddComponent<SpiderController>();
         SpiderAttack spiderBite = spider.AddComponent<SpiderAttack>();
@@ -147,9 +152,10 @@ public static class Level
         for (int i = 1; i >= 0; i--)
         {
             HeliPoints points = helicopters.AddComponent<HeliPoints>();
-            points.destinationPoint = Make("HeliDestination", terrains[i], 30, 40, 500).transform;
-            points.hStart = Make("HeliDropStart", terrains[i], 30, 35, 500).transform;
-            points.hEnd = Make("HeliDropEnd", terrains[i], 30, 0, 500).transform;
+            float x = i == 0 ? 30 : -30;
+            points.destinationPoint = Make("HeliDestination", terrains[i], x, 40, 500).transform;
+            points.hStart = Make("HeliDropStart", terrains[i], x, 35, 500).transform;
+            points.hEnd = Make("HeliDropEnd", terrains[i], x, 0, 500).transform;
             points.attackPoints = new[]
             {
                 Make("AttackPoint", terrains[i], 15, 0, 450).transform,

@@ -13,6 +13,14 @@ static class Scene
         Host.LoadScene(index);
     }
 
+    /// <summary>A level scene run past its countdown, with time running.</summary>
+    public static void Playing(int index)
+    {
+        Level(index);
+        Host.Frame(0.02f);
+        Until(() => Time.timeScale == 1, 5);
+    }
+
     /// <summary>A scene of the few objects that a script looks up.</summary>
     public static void Of(Action build)
     {
