@@ -310,7 +310,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Colliders of different objects touch while their centres are within the sum of their radii.</summary>
+        /// <summary>Colliders of different objects touch while their centres are within the sum of their radii.
+        /// A pair keeps its order from frame to frame, as the objects and their components keep theirs.</summary>
         static void Contacts()
         {
             List<Collider> colliders = Colliders().ToList();
@@ -327,7 +328,7 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach ((Collider a, Collider b) in now.Where(p => !touching.ContainsKey(p) && !touching.ContainsKey((p.Item2, p.Item1))))
+            foreach ((Collider a, Collider b) in now.Where(p => !touching.ContainsKey(p)))
             {
                 bool trigger = a.isTrigger || b.isTrigger;
                 touching[(a, b)] = trigger;
@@ -342,7 +343,7 @@ namespace UnityEngine
                     b.gameObject.SendMessage("OnCollisionEnter", new Collision(a.gameObject));
                 }
             }
-            foreach (var pair in touching.Keys.Where(p => !now.Contains(p) && !now.Contains((p.Item2, p.Item1))).ToList())
+            foreach (var pair in touching.Keys.Where(p => !now.Contains(p)).ToList())
             {
                 if (touching[pair])
                 {
