@@ -28,7 +28,7 @@ namespace UnityEngine
         static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
         static readonly Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string), (MethodInfo method, bool takesArgument)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
         internal static bool building;
         internal static int? sceneToLoad;
         static double gameTime;
@@ -229,14 +229,15 @@ namespace UnityEngine
         internal static void Call(MonoBehaviour script, string methodName, object argument = null)
         {
             Type type = script.GetType();
-            if (!methods.TryGetValue((type, methodName), out MethodInfo method))
+            if (!methods.TryGetValue((type, methodName), out var found))
             {
-                method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                methods[(type, methodName)] = method;
+                MethodInfo method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                found = (method, method != null && method.GetParameters().Length > 0);
+                methods[(type, methodName)] = found;
             }
             try
             {
-                method?.Invoke(script, method.GetParameters().Length == 0 ? null : new[] { argument });
+                found.method?.Invoke(script, found.takesArgument ? new[] { argument } : null);
             }
             catch (TargetInvocationException e)
             {
