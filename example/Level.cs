@@ -68,7 +68,7 @@ public static class Level
         // The player, the world it runs over, the camera and the sea.
         GameObject player = Make("Player", tag: "Player");
         DinasourHealth health = player.AddComponent<DinasourHealth>();
-        health.startingHealth = 200;
+        health.startingHealth = 160;
         player.AddComponent<DinasourMovement>().speed = 20;
         player.AddComponent<Rigidbody>();
         Sphere<CapsuleCollider>(player, 2, false);

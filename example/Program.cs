@@ -15,6 +15,7 @@ string[] canvases = { "GameOverCanvas", "MenuCanvas", "InfoCanvas" };
 bool[] open = new bool[canvases.Length];
 int adsShown = InterstitialAd.ShownCount, level = scene;
 
+UnityEngine.Random.InitState(1);
 Level.Register();
 Host.LoadScene(scene);
 Console.WriteLine($"scene {scene} loads");

@@ -89,7 +89,7 @@ public class AttackerTests
         Assert.InRange(near.transform.position.y, 10, 20);
         Scene.Until(() => near.transform.position.y <= at.y + 1, 1);
         Scene.Until(() => Vector3.Distance(near.transform.position, nearPoint.position) <= 1, 1);
-        Scene.Until(() => player.currentHealth < 200, 3);
+        Scene.Until(() => player.currentHealth < 160, 3);
         Host.Run(4);
         Assert.True(Vector3.Distance(far.transform.position, farPoint.position) <= 1);
 

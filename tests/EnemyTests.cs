@@ -107,7 +107,7 @@ public class EnemyTests
 
         Host.Run(0.2f);
         Assert.True(enemy.transform.forward.z < -0.9f);
-        Scene.Until(() => player.currentHealth < 200, 2);
+        Scene.Until(() => player.currentHealth < 160, 2);
         Assert.NotNull(GameObject.Find("Blood(Clone)"));
         int health = player.currentHealth;
         Host.Run(1);

@@ -128,7 +128,7 @@ public class GameTests
             return new[] { Scene.Find<DinasourHealth>("Player").currentHealth, ScoreManager.score };
         }
         Assert.Equal(new[] { 37, 120 }, NextStart());
-        Assert.Equal(new[] { 200, 0 }, NextStart());
+        Assert.Equal(new[] { 160, 0 }, NextStart());
     }
 
     [Fact]

@@ -31,7 +31,7 @@ public class PlayerTests
         DinasourHealth health = Scene.Find<DinasourHealth>("Player");
         Transform player = health.transform;
         health.TakeDamage(30);
-        Assert.Equal(170, health.currentHealth);
+        Assert.Equal(130, health.currentHealth);
         health.SetCurrentHealthByAidPack(55);
         Assert.Equal(55, health.currentHealth);
 

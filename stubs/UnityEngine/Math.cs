@@ -139,7 +139,10 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random generator = new System.Random();
+        static System.Random generator = new System.Random();
+
+        /// <summary>Starts the sequence over from the seed, so a run can be played again the same way.</summary>
+        public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>min inclusive, max exclusive, as Unity's int overload.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
