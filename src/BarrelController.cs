@@ -37,7 +37,7 @@ public class BarrelController : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        // A hit enemy or spider goes straight to sinking and removal, without its death handling.
+        // A hit enemy or spider goes straight to sinking and removal, without its death animation.
         if (collision.gameObject.CompareTag("Enemy"))
         {
             EnemyHealth eh = collision.gameObject.GetComponent<EnemyHealth>();

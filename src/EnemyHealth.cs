@@ -35,12 +35,11 @@ public class EnemyHealth : MonoBehaviour
 
     public void TakeDamage (int amount)
     {
-        // Score rises by the damage dealt before the dead check, so hits on a dying enemy still
-        // add score.
-        ScoreManager.score += amount;
-
         if(isDead)
             return;
+
+        // Score rises by the damage dealt; hits on a dying enemy add none.
+        ScoreManager.score += amount;
         
         currentHealth -= amount;
             
@@ -71,6 +70,13 @@ public class EnemyHealth : MonoBehaviour
 
     public void StartSinking ()
     {
+        // A barrel sinks a living enemy without Death, so its place under the limit is freed here.
+        if (!isDead)
+        {
+            isDead = true;
+            EnemyManager.ENEMY_COUNT--;
+        }
+
         isSinking = true;
         
         Destroy (gameObject, 2f);

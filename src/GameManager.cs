@@ -67,9 +67,9 @@ public class GameManager : MonoBehaviour {
             OpenMenuCanvas();
         }
 
-        // Checked every frame until the first GameOver enables the canvas, which ends the check.
+        // Checked every frame until GameOver enables the canvas; one GameOver is pending at a time.
         if (dinasourHealth.currentHealth <= 0
-            && canvas.enabled == false)
+            && canvas.enabled == false && !IsInvoking("GameOver"))
             {
              
                 Invoke("GameOver", 2f);

@@ -40,4 +40,9 @@ public class ShowInterstitialAds : MonoBehaviour
         CreateAd();
     }
 
+    void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
+
 }

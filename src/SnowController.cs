@@ -4,6 +4,7 @@ public class SnowController : MonoBehaviour
 {
     public void HideAfterSeconds(float sn)
     {
+        CancelInvoke("Hide");
         Invoke("Hide", sn);
     }
 

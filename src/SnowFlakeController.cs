@@ -17,8 +17,7 @@ public class SnowFlakeController : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             ShowSnow();
-            // A second pickup adds another hide timer, and the earlier timer can hide the snow
-            // sooner.
+            // A second pickup restarts the hide timer.
             HideSnowAfter25sn();
             Destroy(this.gameObject);
         }

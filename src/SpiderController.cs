@@ -61,9 +61,8 @@ public class SpiderController : MonoBehaviour
             {
                 if (Vector3.Distance(transform.position, attackPointPosition) > distance)
                 {
-                    // distance is also used as the step here, so the spider moves 1 unit per
-                    // frame, tied to the frame rate and not scaled by deltaTime.
-                    transform.position = Vector3.MoveTowards(transform.position, attackPointPosition, distance);
+                    // Walks to the attack point at speed units per second.
+                    transform.position = Vector3.MoveTowards(transform.position, attackPointPosition, speed * Time.deltaTime);
                 }
                 else
                 {

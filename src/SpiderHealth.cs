@@ -35,13 +35,13 @@ public class SpiderHealth : MonoBehaviour
 
     public void TakeDamage(int amount)
     {
-        // Points are added on every hit, including hits after death.
-        ScoreManager.score += amount;
-
         if (isDead)
         {
             return;
         }
+
+        // Points are added on every hit before death.
+        ScoreManager.score += amount;
 
         // Any hit takes 100 health and kills the spider, whatever the amount.
         currentHealth -= 100;

@@ -90,7 +90,7 @@ public class AttackerTests
         Scene.Until(() => near.transform.position.y <= at.y + 1, 1);
         Scene.Until(() => Vector3.Distance(near.transform.position, nearPoint.position) <= 1, 1);
         Scene.Until(() => player.currentHealth < 160, 3);
-        Host.Run(4);
+        Host.Run(5);
         Assert.True(Vector3.Distance(far.transform.position, farPoint.position) <= 1);
 
         SpiderHealth health = near.GetComponent<SpiderHealth>();
@@ -100,7 +100,7 @@ public class AttackerTests
         Assert.True(near.GetComponent<Animator>().GetBool("die"));
         health.TakeDamage(1);
         Assert.Equal(0, health.currentHealth);
-        Assert.Equal(score + 2, ScoreManager.score);
+        Assert.Equal(score + 1, ScoreManager.score);
         float y = near.transform.position.y;
         Host.Run(1.9f);
         Assert.True(near.transform.position.y < y);
@@ -203,7 +203,9 @@ public class AttackerTests
         GameObject enemy = Object.Instantiate(Scene.Find<EnemyManager>("EnemyManager").enemy, barrel.transform.position + new Vector3(0, 0, 5), Quaternion.Euler(0, 180, 0));
         GameObject spiderPrefab = Scene.Find<HelicopterManager>("HelicopterManager").helicopterPrefab.GetComponent<HelicopterEnemyManager>().spider;
         GameObject spider = Object.Instantiate(spiderPrefab, barrel.transform.position + new Vector3(0, 0, -5), Quaternion.identity);
+        int count = EnemyManager.ENEMY_COUNT;
         Host.Run(1);
+        Assert.Equal(count - 1, EnemyManager.ENEMY_COUNT);
         Assert.True(enemy.transform.position.y < 0);
         Assert.True(spider.transform.position.y < 0);
         Host.Run(1.5f);

@@ -11,6 +11,8 @@ public class EnemyTests
     public void AnEnemyComesEverySpawnTimeAtTheScenePartPointParentedToIt()
     {
         Scene.Playing(0);
+        // No barrel sinks an enemy here.
+        Scene.Find<BarrelSpawner>("BarrelSpawner").StopEnemyManager();
         Transform point = Scene.Find<EnemyManager>("EnemyManager").spawnPoints[EnemyManager.SCENE_PART];
         Host.Run(9.9f);
         Assert.Equal(0, EnemyManager.ENEMY_COUNT);
@@ -155,13 +157,14 @@ public class EnemyTests
         health.TakeDamage(10);
         Assert.Equal(0, health.currentHealth);
         Assert.Equal(count - 1, EnemyManager.ENEMY_COUNT);
-        Assert.Equal(score + 110, ScoreManager.score);
+        Assert.Equal(score + 100, ScoreManager.score);
 
         float y = enemy.transform.position.y;
         Host.Run(2.9f);
         Assert.Equal(y, enemy.transform.position.y);
         Host.Run(0.2f);
         Assert.True(enemy.transform.position.y < y);
+        Assert.Equal(count - 1, EnemyManager.ENEMY_COUNT);
         Host.Run(1.8f);
         Assert.Contains(enemy, GameObject.FindGameObjectsWithTag("Enemy"));
         Host.Run(0.2f);

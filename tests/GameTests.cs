@@ -31,6 +31,11 @@ public class GameTests
         Assert.Equal(800, PlayerPrefs.GetInt("max_score"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(shown + 1, InterstitialAd.ShownCount);
+
+        // Resumed from the menu, the game over does not come again.
+        Manager.ResumeGame();
+        Host.Run(2.1f);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Theory]

@@ -82,6 +82,7 @@ namespace UnityEngine
             foreach (GameObject gameObject in objects)
             {
                 gameObject.destroyed = true;
+                CallOnDestroy(gameObject);
             }
             objects.Clear();
             invokes.Clear();
@@ -297,6 +298,7 @@ namespace UnityEngine
             }
             GameObject gameObject = (GameObject)obj;
             gameObject.destroyed = true;
+            CallOnDestroy(gameObject);
             gameObject.transform.parent?.children.Remove(gameObject.transform);
             foreach (Transform child in gameObject.transform.children.ToList())
             {
@@ -308,6 +310,15 @@ namespace UnityEngine
             foreach (var pair in touching.Keys.Where(p => p.Item1.gameObject == gameObject || p.Item2.gameObject == gameObject).ToList())
             {
                 touching.Remove(pair);
+            }
+        }
+
+        /// <summary>Scripts that woke hear OnDestroy when their object goes.</summary>
+        static void CallOnDestroy(GameObject gameObject)
+        {
+            foreach (MonoBehaviour script in gameObject.components.OfType<MonoBehaviour>().Where(s => s.awoken))
+            {
+                Call(script, "OnDestroy");
             }
         }
 

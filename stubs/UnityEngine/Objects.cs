@@ -165,6 +165,8 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.target == this && i.method == methodName);
 
+        public bool IsInvoking(string methodName) => Host.invokes.Any(i => i.target == this && i.method == methodName);
+
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
     }
 

@@ -47,6 +47,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => IsLoaded = true;
+
+        public void Destroy() => IsLoaded = false;
     }
 
     public class InterstitialAd
