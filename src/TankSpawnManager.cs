@@ -24,9 +24,9 @@ public class TankSpawnManager : MonoBehaviour
             return;
         }
         int spawnPointIndex = Random.Range(0, spawnPoints.Length);
-        GameObject dino = Instantiate(tank, spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation);
+        GameObject tankObj = Instantiate(tank, spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation);
         // Tanks are parented to their spawn point.
-        dino.transform.SetParent(spawnPoints[spawnPointIndex]);
+        tankObj.transform.SetParent(spawnPoints[spawnPointIndex]);
         TANKS_COUNT++;
     }
 
