@@ -26,7 +26,7 @@ public class EnemyManager : MonoBehaviour {
             // moves with that point.
             int spawnPoint = SCENE_PART;
 
-            GameObject temp = (GameObject)Instantiate(enemy, spawnPoints[spawnPoint].position, spawnPoints[spawnPoint].rotation);
+            GameObject temp = Instantiate(enemy, spawnPoints[spawnPoint].position, spawnPoints[spawnPoint].rotation);
             temp.transform.SetParent(spawnPoints[spawnPoint]);
 
             ENEMY_COUNT++;
