@@ -43,7 +43,7 @@ public class HelicopterManager : MonoBehaviour
         }
     }
 
-    //step1: creating helicopter and sending to start fly
+    //creating helicopter and sending to start fly
     private void CreateHelicopter(HeliPoints heliPoints, int terrainNo)
     {
         //creating helicopter in visible area
